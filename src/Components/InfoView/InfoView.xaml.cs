@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Covi.Features.Components.InfoView
+{
+    [ XamlCompilation( XamlCompilationOptions.Compile ) ]
+    public partial class InfoView : ContentView
+    {
+        public InfoView()
+        {
+            // Builds the XAML tree; bindings resolve against the inherited BindingContext.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Prism.Mvvm;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Covi.Features.MedicalCodeSharing.Components.Title
+{
+    [XamlFilePath("Features/MedicalCodeSharing/Components/Title/TitleSharingView.xaml")]
+    public partial class TitleSharingView : ContentView
+    {
+        public TitleSharingView()
+        {
+            // Prism finds the view model by naming convention and makes it the BindingContext,
+            // which the Status label binds to.
+            ViewModelLocator.SetAutowireViewModel(this, true);
+            InitializeComponent();
+        }
+    }
+}
