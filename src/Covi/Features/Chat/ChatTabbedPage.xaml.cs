@@ -1,3 +1,4 @@
+using System;
 using Covi.Features.Main;
 using Xamarin.Forms.Xaml;
 
@@ -17,7 +18,7 @@ namespace Covi.Features.Chat
             if (BindingContext is ChatTabbedPageViewModel vm)
             {
                 // Opens chat in place of this empty page.
-                vm.NavigateToChat.Execute();
+                vm.NavigateToChat.Execute().Subscribe();
             }
         }
     }

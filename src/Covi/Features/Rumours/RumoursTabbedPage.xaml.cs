@@ -1,3 +1,4 @@
+using System;
 using System.Reactive;
 using Covi.Features.Main;
 using Xamarin.Forms;
@@ -21,7 +22,7 @@ namespace Covi.Features.Rumours
             // Does nothing when the bound context is not a RumoursTabbedPageViewModel.
             if (BindingContext is RumoursTabbedPageViewModel viewModel)
             {
-                viewModel.NavigateToRumours.Execute(Unit.Default);
+                viewModel.NavigateToRumours.Execute(Unit.Default).Subscribe();
             }
         }
     }

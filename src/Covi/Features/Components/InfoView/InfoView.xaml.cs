@@ -4,9 +4,9 @@ using Xamarin.Forms.Xaml;
 namespace Covi.Features.Components.InfoView
 {
     [ XamlCompilation( XamlCompilationOptions.Compile ) ]
-    public partial class InfoView : ContentView
+    public partial class InfoComponentView : ContentView
     {
-        public InfoView()
+        public InfoComponentView()
         {
             // Builds the XAML tree; bindings resolve against the inherited BindingContext.
             InitializeComponent();

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Covi.Features.MedicalCodeSharing.Components.Title
 {
-    [XamlFilePath("Features/MedicalCodeSharing/Components/Title/TitleSharingView.xaml")]
     public partial class TitleSharingView : ContentView
     {
         public TitleSharingView()

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Reactive;
+using Covi.Features.AccountFeaturesInformation.Flows;
+using Covi.Features.AccountFeaturesInformation.Resources;
+using Covi.Features.Shared;
+using Prism.Navigation;
+using ReactiveUI;
+
+namespace Covi.Features.AccountFeaturesInformation
+{
+    /// <summary>
+    /// Lists what an account gives, then goes on to the flow's next page (CreateProfile or UserLogIn).
+    /// </summary>
+    public class AccountInformationViewModel : PageViewModelBase, IInitialize
+    {
+        public const string NextPageParameter = "NextPage";
+
+        private string _nextPage;
+
+        public AccountInformationViewModel(INavigationService navigationService)
+        {
+            GoToNextStepCommand = ReactiveCommand.CreateFromTask(() => navigationService.NavigateAsync(_nextPage));
+        }
+
+        public IReadOnlyList<InformationItem> InformationItemsList { get; } = new[]
+        {
+            new InformationItem(Localization.AccountInfo_Item1_Text),
+            new InformationItem(Localization.AccountInfo_Item2_Text),
+            new InformationItem(Localization.AccountInfo_Item3_Text),
+        };
+
+        public ReactiveCommand<Unit, INavigationResult> GoToNextStepCommand { get; }
+
+        public void Initialize(INavigationParameters parameters)
+        {
+            _nextPage = parameters.GetValue<string>(NextPageParameter);
+        }
+    }
+}

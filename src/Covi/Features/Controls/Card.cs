@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace Covi.Features.Controls
+{
+    public class Card : ContentView
+    {
+    }
+}

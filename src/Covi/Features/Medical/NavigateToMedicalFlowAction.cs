@@ -1,0 +1,8 @@
+using MediatR;
+
+namespace Covi.Features.Medical
+{
+    public class NavigateToMedicalFlowAction : IRequest
+    {
+    }
+}

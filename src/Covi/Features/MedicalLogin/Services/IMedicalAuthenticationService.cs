@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Covi.Features.MedicalLogin.Services
+{
+    public interface IMedicalAuthenticationService
+    {
+        Task<bool> IsMedicalUserAsync();
+
+        Task AuthenticateAsync(string healthSecurityId);
+    }
+}

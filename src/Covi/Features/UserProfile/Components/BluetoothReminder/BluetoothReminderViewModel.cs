@@ -1,0 +1,8 @@
+using Covi.Features.Shared;
+
+namespace Covi.Features.UserProfile.Components.BluetoothReminder
+{
+    public class BluetoothReminderViewModel : ComponentViewModelBase
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Covi.Features.Shared;
+
+namespace Covi.Features.UserProfile.Components.EncryptionStatus
+{
+    public class EncryptionStatusViewModel : ComponentViewModelBase
+    {
+    }
+}

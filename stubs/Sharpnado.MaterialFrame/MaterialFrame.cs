@@ -1,0 +1,9 @@
+// Stand-in for Sharpnado.MaterialFrame: a plain Xamarin.Forms Frame.
+using Xamarin.Forms;
+
+namespace Sharpnado.MaterialFrame
+{
+    public class MaterialFrame : Frame
+    {
+    }
+}
