@@ -18,7 +18,9 @@ using Covi.Features.ForceUpdate;
 using Covi.Features.Main;
 using Covi.Features.Maintenance;
 using Covi.Features.Medical;
+using Covi.Features.MedicalChangeStatus;
 using Covi.Features.MedicalLogin;
+using Covi.Features.MedicalLogin.Components.LogIn;
 using Covi.Features.Menu;
 using Covi.Features.Menu.Actions;
 using Covi.Features.NewsArticle;
@@ -28,10 +30,15 @@ using Covi.Features.Polls;
 using Covi.Features.PrivacyPolicy;
 using Covi.Features.Rumours;
 using Covi.Features.Settings;
+using Covi.Features.Settings.Components;
 using Covi.Features.SettingsChangeLanguage;
 using Covi.Features.UserDeleteAccount;
 using Covi.Features.UserLogIn;
 using Covi.Features.UserProfile;
+using Covi.Features.UserProfile.Components.BluetoothReminder;
+using Covi.Features.UserProfile.Components.EncryptionStatus;
+using Covi.Features.UserProfile.Components.HealthStatusAdvice;
+using Covi.Features.UserProfile.Components.UserStatusCard;
 using Covi.Features.Welcome;
 using Covi.Resources;
 using Covi.Services;
@@ -77,9 +84,9 @@ namespace Covi
             containerRegistry.RegisterSingleton<AccountStorage>();
             containerRegistry.RegisterSingleton<PlatformClient>();
             containerRegistry.RegisterSingleton<AccountService>();
-            containerRegistry.RegisterSingleton<Covi.Features.MedicalChangeStatus.MedicalCodeService>();
-            containerRegistry.Register<Covi.Features.MedicalChangeStatus.MedicalChangeStatusViewModel>();
-            containerRegistry.Register<Covi.Features.MedicalLogin.Components.LogIn.MedicalLoginViewModel>();
+            containerRegistry.RegisterSingleton<MedicalCodeService>();
+            containerRegistry.Register<MedicalChangeStatusViewModel>();
+            containerRegistry.Register<MedicalLoginViewModel>();
             containerRegistry.RegisterSingleton<NewsService>();
             containerRegistry.RegisterSingleton<ContactTracingStorage>();
             containerRegistry.RegisterServices(services =>
@@ -92,12 +99,12 @@ namespace Covi
 
             ComponentsHost.RegisterComponent<InfoViewModel, InfoComponentView>();
             ComponentsHost.RegisterComponent<BusyIndicatorViewModel, BusyIndicatorComponentView>();
-            ComponentsHost.RegisterComponent<Covi.Features.UserProfile.Components.UserStatusCard.UserStatusCardViewModel, Covi.Features.UserProfile.Components.UserStatusCard.UserStatusCardView>();
-            ComponentsHost.RegisterComponent<Covi.Features.UserProfile.Components.HealthStatusAdvice.HealthStatusAdviceViewModel, Covi.Features.UserProfile.Components.HealthStatusAdvice.HealthStatusAdviceView>();
-            ComponentsHost.RegisterComponent<Covi.Features.UserProfile.Components.BluetoothReminder.BluetoothReminderViewModel, Covi.Features.UserProfile.Components.BluetoothReminder.BluetoothReminderView>();
-            ComponentsHost.RegisterComponent<Covi.Features.UserProfile.Components.EncryptionStatus.EncryptionStatusViewModel, Covi.Features.UserProfile.Components.EncryptionStatus.EncryptionStatusView>();
-            ComponentsHost.RegisterComponent<Features.Settings.Components.NotificationsItemViewModel, Features.Settings.Components.NotificationsItemView>();
-            ComponentsHost.RegisterComponent<Features.Settings.Components.LanguageSettingsItemViewModel, Features.Settings.Components.LanguageSettingsItemView>();
+            ComponentsHost.RegisterComponent<UserStatusCardViewModel, UserStatusCardView>();
+            ComponentsHost.RegisterComponent<HealthStatusAdviceViewModel, HealthStatusAdviceView>();
+            ComponentsHost.RegisterComponent<BluetoothReminderViewModel, BluetoothReminderView>();
+            ComponentsHost.RegisterComponent<EncryptionStatusViewModel, EncryptionStatusView>();
+            ComponentsHost.RegisterComponent<NotificationsItemViewModel, NotificationsItemView>();
+            ComponentsHost.RegisterComponent<LanguageSettingsItemViewModel, LanguageSettingsItemView>();
             ComponentsHost.RegisterComponent<NewsFilterViewModel, NewsFilter>();
             ComponentsHost.RegisterComponent<NewsArticleItemViewModel, NewsCard>();
 

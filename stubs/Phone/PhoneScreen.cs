@@ -28,7 +28,7 @@ namespace Phone
         private static int _pendingLoads;
 
         private readonly List<(ICommand Command, object Parameter)> _invoked = new List<(ICommand, object)>();
-        private readonly Dictionary<WebView, string> _loaded = new Dictionary<WebView, string>();
+        private readonly Dictionary<WebView, WebViewSource> _loaded = new Dictionary<WebView, WebViewSource>();
         private readonly List<Node> _nodes = new List<Node>();
         private readonly List<WebView> _webViews = new List<WebView>();
         private List<Page> _chain = new List<Page>();
@@ -52,6 +52,7 @@ namespace Phone
                 Device.Info = new PhoneDeviceInfo();
                 Device.SetIdiom(TargetIdiom.Phone);
                 DependencyService.Register<ISystemResourcesProvider, PhoneSystemResources>();
+                DependencyService.Register<Covi.Services.Tracing.IBluetoothService, PhoneBluetooth>();
                 System.Diagnostics.DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
                 MessagingCenter.Subscribe<Page, AlertArguments>(_dialogs, Page.AlertSignalName, (page, args) => ShowDialog(args));
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(_dialogs, Page.ActionSheetSignalName, (page, args) => ShowDialog(args));
@@ -266,7 +267,16 @@ namespace Phone
             var node = Match(_nodes.Where(n => n.Element is Button || n.Element is ToolbarItem || n.Element is RadioButton || n.RowTap != null || TapOwner(n.Element) != null), n => n.Text, text);
             if (node == null)
             {
-                return $"no element \"{text}\"";
+                // A radio without text of its own is named by the label before it.
+                var label = Match(_nodes.Where(n => n.Element is Label), n => n.Text, text);
+                var radio = label == null ? null : _nodes.Skip(_nodes.IndexOf(label)).Select(n => n.Element).OfType<RadioButton>().FirstOrDefault();
+                if (radio == null)
+                {
+                    return $"no element \"{text}\"";
+                }
+
+                radio.IsChecked = true;
+                return null;
             }
 
             var owner = TapOwner(node.Element);
@@ -476,7 +486,7 @@ namespace Phone
             foreach (var web in _webViews)
             {
                 var url = (web.Source as UrlWebViewSource)?.Url;
-                if (url == null || (_loaded.TryGetValue(web, out var loaded) && loaded == url))
+                if (url == null || (_loaded.TryGetValue(web, out var loaded) && loaded == web.Source))
                 {
                     continue;
                 }
@@ -491,7 +501,7 @@ namespace Phone
                     ((IWebViewController)web).ReloadRequested += (sender, args) => _loaded[web] = null;
                 }
 
-                _loaded[web] = url;
+                _loaded[web] = web.Source;
                 started = true;
                 UiQueue.Post(() => Load(web, url));
             }
