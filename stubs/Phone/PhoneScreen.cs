@@ -335,6 +335,14 @@ namespace Phone
             {
                 value = rest.Length == target.Placeholder.Length ? "" : rest.Substring(target.Placeholder.Length + 1);
             }
+            else if (_nodes.Where(n => n.Element is Label).OrderByDescending(n => n.Text?.Length ?? 0)
+                .FirstOrDefault(n => !string.IsNullOrEmpty(n.Text) && rest.StartsWith(n.Text + " ", IgnoreCase)) is Node label
+                && _nodes.Skip(_nodes.IndexOf(label)).Select(n => n.Element).OfType<InputView>().FirstOrDefault() is InputView named)
+            {
+                // An entry without a placeholder is named by the label before it.
+                target = named;
+                value = rest.Substring(label.Text.Length + 1);
+            }
             else
             {
                 var space = rest.IndexOf(' ');
