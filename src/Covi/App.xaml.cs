@@ -62,9 +62,15 @@ namespace Covi
         {
             InitializeComponent();
 
-            // A command's failure that no view model handles reaches the user as an alert.
+            // A command's failure that no view model handles reaches the user as an alert, unless the call
+            // was ended by a page that tells the user already (expired session, update, maintenance).
             RxApp.DefaultExceptionHandler = Observer.Create<Exception>(e =>
-                Device.BeginInvokeOnMainThread(() => MainPage.DisplayAlert(null, e.Message, Localization.Common_Ok_Text)));
+            {
+                if (!(e.GetBaseException() is OperationCanceledException))
+                {
+                    Device.BeginInvokeOnMainThread(() => MainPage.DisplayAlert(null, e.Message, Localization.Common_Ok_Text));
+                }
+            });
 
             var languages = Container.Resolve<LanguageService>();
             if (!languages.ApplySavedLanguage())

@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -64,20 +65,18 @@ namespace Covi.Services.Http
             }
 
             var error = string.IsNullOrEmpty(content) ? new ErrorResponse() : JsonSerializer.Deserialize<ErrorResponse>(content, JsonOptions);
-            switch (response.StatusCode)
+            var page = response.StatusCode == HttpStatusCode.Unauthorized ? nameof(ExpiredTokenPage)
+                : response.StatusCode == (HttpStatusCode)426 ? nameof(ForceUpdatePage)
+                : response.StatusCode == HttpStatusCode.ServiceUnavailable ? nameof(MaintenancePage)
+                : null;
+            if (page == null)
             {
-                case HttpStatusCode.Unauthorized:
-                    await _navigationService.NavigateAsync("/" + nameof(ExpiredTokenPage));
-                    break;
-                case (HttpStatusCode)426:
-                    await _navigationService.NavigateAsync("/" + nameof(ForceUpdatePage), new NavigationParameters { { nameof(ErrorResponse), error } });
-                    break;
-                case HttpStatusCode.ServiceUnavailable:
-                    await _navigationService.NavigateAsync("/" + nameof(MaintenancePage), new NavigationParameters { { nameof(ErrorResponse), error } });
-                    break;
+                throw new PlatformException(error.Message);
             }
 
-            throw new PlatformException(error.Message);
+            // The page shown tells the user; the call that led there ends without another message.
+            await _navigationService.NavigateAsync("/" + page, new NavigationParameters { { nameof(ErrorResponse), error } });
+            throw new OperationCanceledException(error.Message);
         }
     }
 }
