@@ -1,7 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reactive;
 using Covi.Features.AccountFeaturesInformation.Flows;
-using Covi.Features.AccountFeaturesInformation.Resources;
 using Covi.Features.Shared;
 using Prism.Navigation;
 using ReactiveUI;
@@ -22,12 +22,8 @@ namespace Covi.Features.AccountFeaturesInformation
             GoToNextStepCommand = ReactiveCommand.CreateFromTask(() => navigationService.NavigateAsync(_nextPage));
         }
 
-        public IReadOnlyList<InformationItem> InformationItemsList { get; } = new[]
-        {
-            new InformationItem(Localization.AccountInfo_Item1_Text),
-            new InformationItem(Localization.AccountInfo_Item2_Text),
-            new InformationItem(Localization.AccountInfo_Item3_Text),
-        };
+        public IReadOnlyList<InformationItem> InformationItemsList { get; } =
+            RestrictedViewModelBase.InformationItems.Select(information => new InformationItem(information)).ToList();
 
         public ReactiveCommand<Unit, INavigationResult> GoToNextStepCommand { get; }
 

@@ -1,55 +1,31 @@
 using System.Collections.Generic;
-using System.Reactive;
 using System.Threading.Tasks;
 using Covi.Features.AccountFeaturesInformation;
-using Covi.Features.CreateProfile;
-using Covi.Features.Shared;
-using Covi.Features.UserLogIn;
 using Covi.Services;
 using Covi.Services.Http;
 using Prism.Navigation;
 using ReactiveUI;
-using AccountInfo = Covi.Features.AccountFeaturesInformation.Resources.Localization;
 
 namespace Covi.Features.Polls
 {
     /// <summary>
     /// The polls web page for registered accounts; for anonymous ones, what an account gives and the way to one.
     /// </summary>
-    public class PollsViewModel : PageViewModelBase, INavigationAware
+    public class PollsViewModel : RestrictedViewModelBase, INavigationAware
     {
         private readonly AccountStorage _accountStorage;
-        private bool _showRestricted;
         private bool _showPolls;
         private string _pollsUri;
 
         public PollsViewModel(INavigationService navigationService, AccountStorage accountStorage)
+            : base(navigationService)
         {
             _accountStorage = accountStorage;
-            CreateAccountCommand = ReactiveCommand.CreateFromTask(() => navigationService.NavigateAsync(nameof(AccountInformationPage),
-                new NavigationParameters { { AccountInformationViewModel.NextPageParameter, nameof(CreateProfilePage) } }));
-            LogInCommand = ReactiveCommand.CreateFromTask(() => navigationService.NavigateAsync(nameof(AccountInformationPage),
-                new NavigationParameters { { AccountInformationViewModel.NextPageParameter, nameof(UserLogInPage) } }));
         }
 
-        public string PollsLogoImageSource => "resource://Covi.Features.AccountFeaturesInformation.Resources.Images.hb_logo.svg";
+        public string PollsLogoImageSource => LogoImageSource;
 
-        public IReadOnlyList<string> PollsInformationItemsList { get; } = new[]
-        {
-            AccountInfo.AccountInfo_Item1_Text,
-            AccountInfo.AccountInfo_Item2_Text,
-            AccountInfo.AccountInfo_Item3_Text,
-        };
-
-        public ReactiveCommand<Unit, INavigationResult> CreateAccountCommand { get; }
-
-        public ReactiveCommand<Unit, INavigationResult> LogInCommand { get; }
-
-        public bool ShowRestricted
-        {
-            get => _showRestricted;
-            private set => this.RaiseAndSetIfChanged(ref _showRestricted, value);
-        }
+        public IReadOnlyList<string> PollsInformationItemsList => InformationItems;
 
         public bool ShowPolls
         {

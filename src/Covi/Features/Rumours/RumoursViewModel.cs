@@ -1,61 +1,37 @@
 using System;
 using System.Collections.Generic;
-using System.Reactive;
 using System.Threading.Tasks;
 using Covi.Features.AccountFeaturesInformation;
 using Covi.Features.Components.InfoView;
-using Covi.Features.CreateProfile;
-using Covi.Features.Shared;
-using Covi.Features.UserLogIn;
 using Covi.Resources;
 using Covi.Services;
 using Covi.Services.Http;
 using Prism.Navigation;
 using ReactiveUI;
-using AccountInfo = Covi.Features.AccountFeaturesInformation.Resources.Localization;
 
 namespace Covi.Features.Rumours
 {
     /// <summary>
     /// Rumours from the server for registered accounts; for anonymous ones, what an account gives and the way to one.
     /// </summary>
-    public class RumoursViewModel : PageViewModelBase, IInitialize
+    public class RumoursViewModel : RestrictedViewModelBase, IInitialize
     {
         private readonly AccountStorage _accountStorage;
         private readonly PlatformClient _platformClient;
-        private bool _showRestricted;
         private bool _showRumours;
         private IReadOnlyList<Rumour> _rumours;
         private InfoViewModel _infoViewModel;
 
         public RumoursViewModel(INavigationService navigationService, AccountStorage accountStorage, PlatformClient platformClient)
+            : base(navigationService)
         {
             _accountStorage = accountStorage;
             _platformClient = platformClient;
-            CreateAccountCommand = ReactiveCommand.CreateFromTask(() => navigationService.NavigateAsync(nameof(AccountInformationPage),
-                new NavigationParameters { { AccountInformationViewModel.NextPageParameter, nameof(CreateProfilePage) } }));
-            LogInCommand = ReactiveCommand.CreateFromTask(() => navigationService.NavigateAsync(nameof(AccountInformationPage),
-                new NavigationParameters { { AccountInformationViewModel.NextPageParameter, nameof(UserLogInPage) } }));
         }
 
-        public string RumoursLogoImageSource => "resource://Covi.Features.AccountFeaturesInformation.Resources.Images.hb_logo.svg";
+        public string RumoursLogoImageSource => LogoImageSource;
 
-        public IReadOnlyList<string> RumoursInformationItemsList { get; } = new[]
-        {
-            AccountInfo.AccountInfo_Item1_Text,
-            AccountInfo.AccountInfo_Item2_Text,
-            AccountInfo.AccountInfo_Item3_Text,
-        };
-
-        public ReactiveCommand<Unit, INavigationResult> CreateAccountCommand { get; }
-
-        public ReactiveCommand<Unit, INavigationResult> LogInCommand { get; }
-
-        public bool ShowRestricted
-        {
-            get => _showRestricted;
-            private set => this.RaiseAndSetIfChanged(ref _showRestricted, value);
-        }
+        public IReadOnlyList<string> RumoursInformationItemsList => InformationItems;
 
         public bool ShowRumours
         {
