@@ -9,9 +9,8 @@ namespace FFImageLoading.Forms
             BindableProperty.Create(nameof(Source), typeof(ImageSource), typeof(CachedImage));
 
         public static readonly BindableProperty AspectProperty =
-            BindableProperty.Create(nameof(Aspect), typeof(Aspect), typeof(CachedImage), Aspect.AspectFit);
+            BindableProperty.Create(nameof(Aspect), typeof(Aspect), typeof(CachedImage));
 
-        [TypeConverter(typeof(ImageSourceConverter))]
         public ImageSource Source
         {
             get => (ImageSource)GetValue(SourceProperty);

@@ -19,8 +19,6 @@ namespace Prism.Services.Dialogs
     public interface IDialogResult
     {
         IDialogParameters Parameters { get; }
-
-        Exception Exception { get; }
     }
 
     public interface IDialogAware
@@ -48,55 +46,42 @@ namespace Prism.Services.Dialogs
             BindableProperty.CreateAttached("CloseOnBackgroundTapped", typeof(bool?), typeof(DialogLayout), null);
 
         public static readonly BindableProperty LayoutBoundsProperty =
-            BindableProperty.CreateAttached("LayoutBounds", typeof(Rectangle), typeof(DialogLayout), default(Rectangle));
+            BindableProperty.CreateAttached("LayoutBounds", typeof(Rectangle), typeof(DialogLayout), null);
 
         public static double? GetRelativeHeightRequest(BindableObject view) => (double?)view.GetValue(RelativeHeightRequestProperty);
 
-        public static void SetRelativeHeightRequest(BindableObject view, double? value) => view.SetValue(RelativeHeightRequestProperty, value);
-
         public static bool? GetCloseOnBackgroundTapped(BindableObject view) => (bool?)view.GetValue(CloseOnBackgroundTappedProperty);
 
-        public static void SetCloseOnBackgroundTapped(BindableObject view, bool? value) => view.SetValue(CloseOnBackgroundTappedProperty, value);
-
         public static Rectangle GetLayoutBounds(BindableObject view) => (Rectangle)view.GetValue(LayoutBoundsProperty);
-
-        public static void SetLayoutBounds(BindableObject view, Rectangle value) => view.SetValue(LayoutBoundsProperty, value);
     }
 
     internal sealed class DialogResult : IDialogResult
     {
-        public DialogResult(IDialogParameters parameters, Exception exception)
+        public DialogResult(IDialogParameters parameters)
         {
             Parameters = parameters;
-            Exception = exception;
         }
 
         public IDialogParameters Parameters { get; }
-
-        public Exception Exception { get; }
     }
 
     internal sealed class DialogService : IDialogService
     {
         private readonly PrismContainer _container;
 
-        public DialogService(IContainerProvider container)
+        public DialogService(PrismContainer container)
         {
-            _container = (PrismContainer)container;
+            _container = container;
         }
 
         public void ShowDialog(string name, IDialogParameters parameters, Action<IDialogResult> callback) =>
-            DialogHostPage.OnMainThread(() => ShowAsync(name, parameters ?? new DialogParameters(), callback));
+            DialogHostPage.OnMainThread(() => ShowAsync(name, parameters, callback));
 
         private async Task ShowAsync(string name, IDialogParameters parameters, Action<IDialogResult> callback)
         {
             try
             {
-                if (!_container.Dialogs.TryGetValue(name, out var types))
-                {
-                    throw new InvalidOperationException($"No dialog registered as '{name}'.");
-                }
-
+                var types = _container.Dialogs[name];
                 var view = (View)_container.Resolve(types.View);
                 var viewModel = (IDialogAware)_container.Resolve(types.ViewModel);
                 view.BindingContext = viewModel;
@@ -107,7 +92,6 @@ namespace Prism.Services.Dialogs
             catch (Exception e)
             {
                 Console.Error.WriteLine($"Dialog '{name}' failed: {e}");
-                callback?.Invoke(new DialogResult(new DialogParameters(), e));
             }
         }
     }
@@ -137,13 +121,21 @@ namespace Prism.Services.Dialogs
             }
         }
 
-        internal async Task<bool> CloseAsync(IDialogParameters parameters)
+        protected override bool OnBackButtonPressed()
+        {
+            OnRequestClose(new DialogParameters());
+            return true;
+        }
+
+        private void OnRequestClose(IDialogParameters parameters) => OnMainThread(() => CloseAsync(parameters));
+
+        private async Task CloseAsync(IDialogParameters parameters)
         {
             try
             {
                 if (!_viewModel.CanCloseDialog())
                 {
-                    return false;
+                    return;
                 }
 
                 _viewModel.RequestClose -= OnRequestClose;
@@ -154,23 +146,12 @@ namespace Prism.Services.Dialogs
                 }
 
                 _viewModel.OnDialogClosed();
-                _callback?.Invoke(new DialogResult(parameters ?? new DialogParameters(), null));
-                return true;
+                _callback(new DialogResult(parameters));
             }
             catch (Exception e)
             {
                 Console.Error.WriteLine($"Closing the dialog failed: {e}");
-                _callback?.Invoke(new DialogResult(parameters ?? new DialogParameters(), e));
-                return false;
             }
         }
-
-        protected override bool OnBackButtonPressed()
-        {
-            OnMainThread(() => CloseAsync(null));
-            return true;
-        }
-
-        private void OnRequestClose(IDialogParameters parameters) => OnMainThread(() => CloseAsync(parameters));
     }
 }

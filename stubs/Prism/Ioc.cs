@@ -10,29 +10,25 @@ namespace Prism.Ioc
 {
     public interface IContainerRegistry
     {
-        IContainerRegistry Register<TFrom, TTo>() where TTo : TFrom;
+        void Register<TFrom, TTo>() where TTo : TFrom;
 
-        IContainerRegistry Register<T>();
+        void Register<T>();
 
-        IContainerRegistry RegisterSingleton<TFrom, TTo>() where TTo : TFrom;
+        void RegisterSingleton<TFrom, TTo>() where TTo : TFrom;
 
-        IContainerRegistry RegisterSingleton<T>();
-
-        IContainerRegistry RegisterInstance<T>(T instance);
+        void RegisterSingleton<T>();
 
         void RegisterServices(Action<IServiceCollection> configure);
 
-        void RegisterForNavigation<TView>(string name = null) where TView : Page;
+        void RegisterForNavigation<TView>() where TView : Page;
 
-        void RegisterForNavigation<TView, TViewModel>(string name = null) where TView : Page;
+        void RegisterForNavigation<TView, TViewModel>() where TView : Page;
 
-        void RegisterDialog<TView, TViewModel>(string name = null) where TView : View where TViewModel : IDialogAware;
+        void RegisterDialog<TView, TViewModel>() where TView : View where TViewModel : IDialogAware;
     }
 
     public interface IContainerProvider
     {
-        object Resolve(Type type);
-
         T Resolve<T>();
     }
 
@@ -47,55 +43,34 @@ namespace Prism.Ioc
 
         internal Dictionary<string, (Type View, Type ViewModel)> Dialogs { get; } = new Dictionary<string, (Type View, Type ViewModel)>();
 
-        public IContainerRegistry Register<TFrom, TTo>() where TTo : TFrom => Add(ServiceDescriptor.Transient(typeof(TFrom), typeof(TTo)));
+        public void Register<TFrom, TTo>() where TTo : TFrom => _services.AddTransient(typeof(TFrom), typeof(TTo));
 
-        public IContainerRegistry Register<T>() => Add(ServiceDescriptor.Transient(typeof(T), typeof(T)));
+        public void Register<T>() => _services.AddTransient(typeof(T));
 
-        public IContainerRegistry RegisterSingleton<TFrom, TTo>() where TTo : TFrom => Add(ServiceDescriptor.Singleton(typeof(TFrom), typeof(TTo)));
+        public void RegisterSingleton<TFrom, TTo>() where TTo : TFrom => _services.AddSingleton(typeof(TFrom), typeof(TTo));
 
-        public IContainerRegistry RegisterSingleton<T>() => Add(ServiceDescriptor.Singleton(typeof(T), typeof(T)));
-
-        public IContainerRegistry RegisterInstance<T>(T instance) => Add(ServiceDescriptor.Singleton(typeof(T), instance));
+        public void RegisterSingleton<T>() => _services.AddSingleton(typeof(T));
 
         public void RegisterServices(Action<IServiceCollection> configure) => configure(_services);
 
-        public void RegisterForNavigation<TView>(string name = null) where TView : Page
+        public void RegisterForNavigation<TView>() where TView : Page
         {
             Register<TView>();
-            Pages[name ?? typeof(TView).Name] = typeof(TView);
+            Pages[typeof(TView).Name] = typeof(TView);
         }
 
-        public void RegisterForNavigation<TView, TViewModel>(string name = null) where TView : Page
+        public void RegisterForNavigation<TView, TViewModel>() where TView : Page
         {
-            RegisterForNavigation<TView>(name);
-            ViewModelLocationProvider.Register<TView, TViewModel>();
+            RegisterForNavigation<TView>();
+            ViewModelLocator.Register<TView, TViewModel>();
         }
 
-        public void RegisterDialog<TView, TViewModel>(string name = null) where TView : View where TViewModel : IDialogAware
+        public void RegisterDialog<TView, TViewModel>() where TView : View where TViewModel : IDialogAware
         {
-            Dialogs[name ?? typeof(TView).Name] = (typeof(TView), typeof(TViewModel));
+            Dialogs[typeof(TView).Name] = (typeof(TView), typeof(TViewModel));
         }
 
-        public object Resolve(Type type)
-        {
-            if (_provider == null)
-            {
-                throw new InvalidOperationException($"Cannot resolve {type} before the container is built.");
-            }
-
-            var service = _provider.GetService(type);
-            if (service != null)
-            {
-                return service;
-            }
-
-            if (type.IsAbstract || type.IsInterface)
-            {
-                throw new InvalidOperationException($"No registration for {type}.");
-            }
-
-            return ActivatorUtilities.CreateInstance(_provider, type);
-        }
+        public object Resolve(Type type) => _provider.GetService(type) ?? ActivatorUtilities.CreateInstance(_provider, type);
 
         public T Resolve<T>() => (T)Resolve(typeof(T));
 
@@ -103,12 +78,6 @@ namespace Prism.Ioc
         {
             _provider = _services.BuildServiceProvider();
             Current = this;
-        }
-
-        private IContainerRegistry Add(ServiceDescriptor descriptor)
-        {
-            _services.Add(descriptor);
-            return this;
         }
     }
 }

@@ -14,17 +14,13 @@ namespace Prism.Modularity
 
     public interface IModuleCatalog
     {
-        IModuleCatalog AddModule<T>() where T : IModule;
+        void AddModule<T>() where T : IModule;
     }
 
     internal sealed class ModuleCatalog : IModuleCatalog
     {
         internal List<Type> Modules { get; } = new List<Type>();
 
-        public IModuleCatalog AddModule<T>() where T : IModule
-        {
-            Modules.Add(typeof(T));
-            return this;
-        }
+        public void AddModule<T>() where T : IModule => Modules.Add(typeof(T));
     }
 }

@@ -9,36 +9,17 @@ namespace Prism.Mvvm
 {
     public static class ViewModelLocator
     {
-        public static readonly BindableProperty AutowireViewModelProperty =
-            BindableProperty.CreateAttached("AutowireViewModel", typeof(bool?), typeof(ViewModelLocator), null, propertyChanged: OnAutowireViewModelChanged);
-
-        public static bool? GetAutowireViewModel(BindableObject view) => (bool?)view.GetValue(AutowireViewModelProperty);
-
-        public static void SetAutowireViewModel(BindableObject view, bool? value) => view.SetValue(AutowireViewModelProperty, value);
-
-        internal static void Autowire(BindableObject view)
-        {
-            var viewModelType = ViewModelLocationProvider.FindViewModelType(view.GetType());
-            if (viewModelType != null)
-            {
-                view.BindingContext = PrismContainer.Current.Resolve(viewModelType);
-            }
-        }
-
-        private static void OnAutowireViewModelChanged(BindableObject bindable, object oldValue, object newValue)
-        {
-            if ((bool?)newValue == true)
-            {
-                Autowire(bindable);
-            }
-        }
-    }
-
-    public static class ViewModelLocationProvider
-    {
         private static readonly Dictionary<Type, Type> _mappings = new Dictionary<Type, Type>();
 
-        public static void Register<TView, TViewModel>()
+        public static void SetAutowireViewModel(BindableObject view, bool? value)
+        {
+            if (value == true)
+            {
+                Autowire(view);
+            }
+        }
+
+        internal static void Register<TView, TViewModel>()
         {
             lock (_mappings)
             {
@@ -46,7 +27,16 @@ namespace Prism.Mvvm
             }
         }
 
-        internal static Type FindViewModelType(Type viewType)
+        internal static void Autowire(BindableObject view)
+        {
+            var viewModelType = FindViewModelType(view.GetType());
+            if (viewModelType != null)
+            {
+                view.BindingContext = PrismContainer.Current.Resolve(viewModelType);
+            }
+        }
+
+        private static Type FindViewModelType(Type viewType)
         {
             lock (_mappings)
             {
@@ -56,32 +46,8 @@ namespace Prism.Mvvm
                 }
             }
 
-            var ns = viewType.Namespace ?? string.Empty;
-            var namespaces = new List<string> { ns };
-            foreach (Match match in Regex.Matches(ns, @"\.Components\.[^.]+"))
-            {
-                namespaces.Add(ns.Substring(0, match.Index) + ".ViewModels" + ns.Substring(match.Index + match.Length));
-            }
-
-            var names = new List<string> { viewType.Name + "ViewModel" };
-            if (viewType.Name.EndsWith("View", StringComparison.Ordinal))
-            {
-                names.Add(viewType.Name + "Model");
-            }
-
-            foreach (var candidateNamespace in namespaces)
-            {
-                foreach (var name in names)
-                {
-                    var type = viewType.Assembly.GetType(candidateNamespace.Length == 0 ? name : candidateNamespace + "." + name);
-                    if (type != null)
-                    {
-                        return type;
-                    }
-                }
-            }
-
-            return null;
+            var ns = Regex.Replace(viewType.Namespace, @"\.Components\.[^.]+", ".ViewModels");
+            return viewType.Assembly.GetType(ns + "." + viewType.Name + "Model");
         }
     }
 }

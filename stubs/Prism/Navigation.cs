@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Prism.Common;
 using Prism.Ioc;
 using Prism.Mvvm;
-using Prism.Services.Dialogs;
 using Xamarin.Forms;
 
 namespace Prism.Navigation
@@ -21,9 +20,6 @@ namespace Prism.Navigation
 
     public interface INavigationResult
     {
-        bool Success { get; }
-
-        Exception Exception { get; }
     }
 
     public interface INavigationService
@@ -35,8 +31,6 @@ namespace Prism.Navigation
         Task<INavigationResult> GoBackAsync();
 
         Task<INavigationResult> GoBackAsync(INavigationParameters parameters);
-
-        Task<INavigationResult> GoBackToRootAsync();
     }
 
     public interface INavigationAware
@@ -58,69 +52,55 @@ namespace Prism.Navigation
 
     internal sealed class NavigationResult : INavigationResult
     {
-        public NavigationResult(bool success, Exception exception)
-        {
-            Success = success;
-            Exception = exception;
-        }
-
-        public bool Success { get; }
-
-        public Exception Exception { get; }
     }
 
     internal sealed class PageNavigationService : INavigationService
     {
-        internal const string NavigationPageName = "NavigationPage";
-
         private readonly PrismContainer _container;
 
-        public PageNavigationService(IContainerProvider container)
+        public PageNavigationService(PrismContainer container)
         {
-            _container = (PrismContainer)container;
+            _container = container;
         }
 
-        public Task<INavigationResult> NavigateAsync(string name) => NavigateAsync(name, null);
+        public Task<INavigationResult> NavigateAsync(string name) => NavigateAsync(name, new NavigationParameters());
 
-        public Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters) =>
-            Run(() => Navigate(name, parameters ?? new NavigationParameters()));
+        public Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters) => Run(() => Navigate(name, parameters));
 
-        public Task<INavigationResult> GoBackAsync() => GoBackAsync(null);
+        public Task<INavigationResult> GoBackAsync() => GoBackAsync(new NavigationParameters());
 
-        public Task<INavigationResult> GoBackAsync(INavigationParameters parameters) =>
-            Run(() => GoBack(parameters ?? new NavigationParameters()));
+        public Task<INavigationResult> GoBackAsync(INavigationParameters parameters) => Run(() => GoBack(parameters));
 
-        public Task<INavigationResult> GoBackToRootAsync() => Run(GoBackToRoot);
-
-        private static Task<INavigationResult> Run(Func<Task<bool>> work) =>
+        private static Task<INavigationResult> Run(Func<Task> work) =>
             Device.IsInvokeRequired ? Device.InvokeOnMainThreadAsync(() => Guard(work)) : Guard(work);
 
-        private static async Task<INavigationResult> Guard(Func<Task<bool>> work)
+        private static async Task<INavigationResult> Guard(Func<Task> work)
         {
             try
             {
-                return new NavigationResult(await work(), null);
+                await work();
             }
             catch (Exception e)
             {
                 Console.Error.WriteLine($"Navigation failed: {e}");
-                return new NavigationResult(false, e);
             }
+
+            return new NavigationResult();
         }
 
-        private async Task<bool> Navigate(string name, INavigationParameters parameters)
+        private async Task Navigate(string name, INavigationParameters parameters)
         {
             var segments = name.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-            if (segments.Length == 0)
-            {
-                throw new ArgumentException($"No page named in '{name}'.");
-            }
-
             var app = Application.Current;
             var from = Targets(Displayed()).ToList();
-            if (name.StartsWith("/", StringComparison.Ordinal) || app.MainPage == null)
+            if (name.StartsWith("/", StringComparison.Ordinal))
             {
-                var page = await Build(segments, parameters);
+                var page = Create(segments[0], parameters);
+                foreach (var segment in segments.Skip(1))
+                {
+                    await ((NavigationPage)page).PushAsync(Create(segment, parameters));
+                }
+
                 while (app.MainPage?.Navigation.ModalStack.Count > 0)
                 {
                     await app.MainPage.Navigation.PopModalAsync(false);
@@ -131,129 +111,41 @@ namespace Prism.Navigation
             else
             {
                 var navigationPage = CurrentNavigationPage();
-                if (navigationPage == null)
+                var page = Create(name, parameters);
+                await navigationPage.PushAsync(page);
+                if ((page as INavigationPageOptions)?.ClearNavigationStackOnNavigation == true)
                 {
-                    await app.MainPage.Navigation.PushModalAsync(await Build(segments, parameters));
-                }
-                else
-                {
-                    foreach (var segment in segments.Skip(segments[0] == NavigationPageName ? 1 : 0))
+                    foreach (var earlier in navigationPage.Navigation.NavigationStack.Where(p => p != page).ToList())
                     {
-                        var page = Create(segment, parameters);
-                        await navigationPage.PushAsync(page);
-                        if ((page as INavigationPageOptions ?? page.BindingContext as INavigationPageOptions)?.ClearNavigationStackOnNavigation == true)
-                        {
-                            foreach (var earlier in navigationPage.Navigation.NavigationStack.Where(p => p != page).ToList())
-                            {
-                                navigationPage.Navigation.RemovePage(earlier);
-                            }
-                        }
+                        navigationPage.Navigation.RemovePage(earlier);
                     }
                 }
             }
 
             Notify(from, parameters);
-            return true;
         }
 
-        private async Task<bool> GoBack(INavigationParameters parameters)
+        private async Task GoBack(INavigationParameters parameters)
         {
-            var main = Application.Current.MainPage;
-            if (main == null)
-            {
-                return false;
-            }
-
             var from = Targets(Displayed()).ToList();
-            var modal = main.Navigation.ModalStack.LastOrDefault();
-            if (modal is DialogHostPage dialog)
-            {
-                return await dialog.CloseAsync(null);
-            }
-
-            if (modal != null)
-            {
-                await main.Navigation.PopModalAsync();
-            }
-            else
-            {
-                var navigationPage = CurrentNavigationPage();
-                if (navigationPage == null || navigationPage.Navigation.NavigationStack.Count < 2)
-                {
-                    return false;
-                }
-
-                await navigationPage.PopAsync();
-            }
-
+            await CurrentNavigationPage().PopAsync();
             Notify(from, parameters);
-            return true;
-        }
-
-        private async Task<bool> GoBackToRoot()
-        {
-            var navigationPage = CurrentNavigationPage();
-            if (navigationPage == null)
-            {
-                return false;
-            }
-
-            var from = Targets(Displayed()).ToList();
-            await navigationPage.PopToRootAsync();
-            Notify(from, new NavigationParameters());
-            return true;
-        }
-
-        private async Task<Page> Build(IList<string> segments, INavigationParameters parameters)
-        {
-            var page = Create(segments[0], parameters);
-            if (segments.Count > 1)
-            {
-                if (!(page is NavigationPage navigationPage))
-                {
-                    throw new NotSupportedException($"Only a NavigationPage may hold further pages: '{string.Join("/", segments)}'.");
-                }
-
-                foreach (var segment in segments.Skip(1))
-                {
-                    await navigationPage.PushAsync(Create(segment, parameters));
-                }
-            }
-
-            return page;
         }
 
         private Page Create(string name, INavigationParameters parameters)
         {
-            if (!_container.Pages.TryGetValue(name, out var type))
+            var page = (Page)_container.Resolve(_container.Pages[name]);
+            if (page.BindingContext == null)
             {
-                throw new KeyNotFoundException($"No page registered for navigation as '{name}'.");
+                ViewModelLocator.Autowire(page);
             }
 
-            var page = (Page)_container.Resolve(type);
-            Autowire(page, null);
             foreach (var target in Targets(page))
             {
                 (target as IInitialize)?.Initialize(parameters);
             }
 
             return page;
-        }
-
-        private static void Autowire(Page page, object inheritedContext)
-        {
-            if ((page.BindingContext == null || page.BindingContext == inheritedContext) && ViewModelLocator.GetAutowireViewModel(page) != false)
-            {
-                ViewModelLocator.Autowire(page);
-            }
-
-            var children = page is MultiPage<Page> multiPage ? multiPage.Children
-                : page is NavigationPage navigationPage ? navigationPage.Navigation.NavigationStack
-                : (IEnumerable<Page>)Array.Empty<Page>();
-            foreach (var child in children)
-            {
-                Autowire(child, page.BindingContext);
-            }
         }
 
         private static void Notify(List<object> from, INavigationParameters parameters)
@@ -289,7 +181,7 @@ namespace Prism.Navigation
 
         private static Page Displayed()
         {
-            var main = Application.Current?.MainPage;
+            var main = Application.Current.MainPage;
             return main?.Navigation.ModalStack.LastOrDefault() ?? main;
         }
 

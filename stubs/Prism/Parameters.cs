@@ -1,17 +1,11 @@
 // Stand-in for Prism's navigation and dialog parameters: a keyed bag of values with typed reads.
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace Prism.Common
 {
-    public interface IParameters : IEnumerable<KeyValuePair<string, object>>
+    public interface IParameters
     {
-        object this[string key] { get; }
-
-        void Add(string key, object value);
-
         bool ContainsKey(string key);
 
         T GetValue<T>(string key);
@@ -19,45 +13,27 @@ namespace Prism.Common
         bool TryGetValue<T>(string key, out T value);
     }
 
-    public abstract class ParametersBase : IParameters
+    public abstract class ParametersBase : IParameters, IEnumerable
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
-
-        public object this[string key] => _values.TryGetValue(key, out var value) ? value : null;
 
         public void Add(string key, object value) => _values[key] = value;
 
         public bool ContainsKey(string key) => _values.ContainsKey(key);
 
-        public T GetValue<T>(string key) => TryGetValue<T>(key, out var value) ? value : default;
+        public T GetValue<T>(string key)
+        {
+            TryGetValue(key, out T value);
+            return value;
+        }
 
         public bool TryGetValue<T>(string key, out T value)
         {
-            value = default;
-            if (!_values.TryGetValue(key, out var raw))
-            {
-                return false;
-            }
-
-            if (raw is T typed)
-            {
-                value = typed;
-                return true;
-            }
-
-            try
-            {
-                value = (T)Convert.ChangeType(raw, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), CultureInfo.InvariantCulture);
-                return true;
-            }
-            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
-            {
-                return false;
-            }
+            var found = _values.TryGetValue(key, out var raw) && raw is T;
+            value = found ? (T)raw : default;
+            return found;
         }
 
-        public IEnumerator<KeyValuePair<string, object>> GetEnumerator() => _values.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => _values.GetEnumerator();
     }
 }

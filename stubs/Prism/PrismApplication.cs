@@ -1,6 +1,7 @@
 // Stand-in for Prism's application base: builds the container, registers types and modules, then starts the app.
 using System;
 using System.Linq;
+using Microsoft.Extensions.DependencyInjection;
 using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Navigation;
@@ -14,11 +15,12 @@ namespace Prism
         protected PrismApplication()
         {
             var container = new PrismContainer();
-            container.RegisterInstance<IContainerProvider>(container);
-            container.RegisterInstance<IContainerRegistry>(container);
-            container.RegisterSingleton<INavigationService, PageNavigationService>();
-            container.RegisterSingleton<IDialogService, DialogService>();
-            container.RegisterForNavigation<NavigationPage>(PageNavigationService.NavigationPageName);
+            NavigationService = new PageNavigationService(container);
+            container.RegisterServices(services => services
+                .AddSingleton<IContainerProvider>(container)
+                .AddSingleton(NavigationService)
+                .AddSingleton<IDialogService>(new DialogService(container)));
+            container.RegisterForNavigation<NavigationPage>();
             RegisterTypes(container);
 
             var catalog = new ModuleCatalog();
@@ -31,7 +33,6 @@ namespace Prism
 
             container.Build();
             Container = container;
-            NavigationService = container.Resolve<INavigationService>();
             foreach (var module in modules)
             {
                 module.OnInitialized(container);

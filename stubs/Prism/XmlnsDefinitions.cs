@@ -2,6 +2,4 @@
 using Xamarin.Forms;
 
 [assembly: XmlnsDefinition("http://prismlibrary.com", "Prism")]
-[assembly: XmlnsDefinition("http://prismlibrary.com", "Prism.Mvvm")]
-[assembly: XmlnsDefinition("http://prismlibrary.com", "Prism.Navigation")]
 [assembly: XmlnsDefinition("http://prismlibrary.com", "Prism.Services.Dialogs")]

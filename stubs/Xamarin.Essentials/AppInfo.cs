@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Essentials.AppInfo: the app's name and the version of the Covi assembly.
+// Stand-in for Xamarin.Essentials.AppInfo: the version of the Covi assembly.
 using System;
 using System.Linq;
 
@@ -6,11 +6,7 @@ namespace Xamarin.Essentials
 {
     public static class AppInfo
     {
-        public static string Name => "Covi";
-
-        public static Version Version =>
-            AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Covi")?.GetName().Version ?? new Version(1, 0, 0);
-
-        public static string VersionString => Version.ToString(3);
+        public static string VersionString =>
+            AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "Covi").GetName().Version.ToString(3);
     }
 }

@@ -18,24 +18,15 @@ namespace Xamarin.Essentials
             }
         }
 
-        public static bool ContainsKey(string file, string key)
-        {
-            lock (_lock)
-            {
-                return Load(file).ContainsKey(key);
-            }
-        }
-
-        public static bool Change(string file, Func<Dictionary<string, string>, bool> change)
+        public static void Change(string file, Action<Dictionary<string, string>> change)
         {
             lock (_lock)
             {
                 var values = Load(file);
-                var changed = change(values);
+                change(values);
                 var path = PathOf(file);
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllText(path, JsonSerializer.Serialize(values));
-                return changed;
             }
         }
 

@@ -9,12 +9,6 @@ namespace Xamarin.Essentials
     {
         public static bool IsMainThread => !Device.IsInvokeRequired;
 
-        public static void BeginInvokeOnMainThread(Action action) => Device.BeginInvokeOnMainThread(action);
-
-        public static Task InvokeOnMainThreadAsync(Action action) => Device.InvokeOnMainThreadAsync(action);
-
-        public static Task InvokeOnMainThreadAsync(Func<Task> funcTask) => Device.InvokeOnMainThreadAsync(funcTask);
-
         public static Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> funcTask) => Device.InvokeOnMainThreadAsync(funcTask);
     }
 }

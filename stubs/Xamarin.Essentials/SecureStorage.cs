@@ -11,20 +11,10 @@ namespace Xamarin.Essentials
 
         public static Task SetAsync(string key, string value)
         {
-            FileStore.Change(File, values =>
-            {
-                values[key] = value;
-                return true;
-            });
+            FileStore.Change(File, values => values[key] = value);
             return Task.CompletedTask;
         }
 
-        public static bool Remove(string key) => FileStore.Change(File, values => values.Remove(key));
-
-        public static void RemoveAll() => FileStore.Change(File, values =>
-        {
-            values.Clear();
-            return true;
-        });
+        public static void Remove(string key) => FileStore.Change(File, values => values.Remove(key));
     }
 }

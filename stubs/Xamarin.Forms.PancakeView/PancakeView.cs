@@ -4,13 +4,13 @@ namespace Xamarin.Forms.PancakeView
     public class PancakeView : ContentView
     {
         public static readonly BindableProperty BorderColorProperty =
-            BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(PancakeView), Color.Default);
+            BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(PancakeView));
 
         public static readonly BindableProperty BorderThicknessProperty =
-            BindableProperty.Create(nameof(BorderThickness), typeof(double), typeof(PancakeView), 0d);
+            BindableProperty.Create(nameof(BorderThickness), typeof(double), typeof(PancakeView));
 
         public static readonly BindableProperty CornerRadiusProperty =
-            BindableProperty.Create(nameof(CornerRadius), typeof(CornerRadius), typeof(PancakeView), default(CornerRadius));
+            BindableProperty.Create(nameof(CornerRadius), typeof(CornerRadius), typeof(PancakeView));
 
         public Color BorderColor
         {
