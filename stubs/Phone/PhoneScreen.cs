@@ -11,6 +11,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Covi.Features.Controls.HybridWebView;
+using FFImageLoading.Forms;
 using ReactiveUI;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -22,7 +24,7 @@ namespace Phone
         private const StringComparison IgnoreCase = StringComparison.OrdinalIgnoreCase;
 
         private static readonly PhoneSynchronizationContext _context = new PhoneSynchronizationContext();
-        private static readonly List<object> _dialogs = new List<object>();
+        private static readonly List<AlertArguments> _alerts = new List<AlertArguments>();
         private static readonly HttpClient _web = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         private static bool _platformReady;
         private static int _pendingLoads;
@@ -30,11 +32,9 @@ namespace Phone
         private readonly List<(ICommand Command, object Parameter)> _invoked = new List<(ICommand, object)>();
         private readonly Dictionary<WebView, WebViewSource> _loaded = new Dictionary<WebView, WebViewSource>();
         private readonly List<Node> _nodes = new List<Node>();
-        private readonly List<WebView> _webViews = new List<WebView>();
         private List<Page> _chain = new List<Page>();
         private List<Page> _shown = new List<Page>();
         private TabbedPage _tabs;
-        private Page _page;
         private View _star;
         private bool _busy;
 
@@ -49,22 +49,15 @@ namespace Phone
                 _platformReady = true;
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Xamarin.Forms.Xaml.Extensions).TypeHandle);
                 Device.PlatformServices = new PhonePlatform();
-                Device.Info = new PhoneDeviceInfo();
-                Device.SetIdiom(TargetIdiom.Phone);
                 DependencyService.Register<ISystemResourcesProvider, PhoneSystemResources>();
                 DependencyService.Register<Covi.Services.Tracing.IBluetoothService, PhoneBluetooth>();
                 System.Diagnostics.DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
-                MessagingCenter.Subscribe<Page, AlertArguments>(_dialogs, Page.AlertSignalName, (page, args) => ShowDialog(args));
-                MessagingCenter.Subscribe<Page, ActionSheetArguments>(_dialogs, Page.ActionSheetSignalName, (page, args) => ShowDialog(args));
+                MessagingCenter.Subscribe<Page, AlertArguments>(_alerts, Page.AlertSignalName, (page, alert) => _alerts.Add(alert));
                 RxApp.MainThreadScheduler = new SynchronizationContextScheduler(_context);
             }
 
             BindThread();
-            lock (_dialogs)
-            {
-                _dialogs.Clear();
-            }
-
+            _alerts.Clear();
             var screen = new PhoneScreen();
             var app = createApp();
             Application.Current = app;
@@ -80,7 +73,8 @@ namespace Phone
         public string Render()
         {
             Scan();
-            if (_page == null)
+            var page = _chain.LastOrDefault();
+            if (page == null)
             {
                 return "(no page)\n";
             }
@@ -91,20 +85,15 @@ namespace Phone
                 text.AppendLine("tabs: " + string.Join(" ", _tabs.Children.Select(c => c == _tabs.CurrentPage ? "[" + TabTitle(c) + "]" : TabTitle(c))));
             }
 
-            text.AppendLine("== " + (string.IsNullOrEmpty(_page.Title) ? _page.GetType().Name : _page.Title) + " ==");
+            text.AppendLine("== " + (string.IsNullOrEmpty(page.Title) ? page.GetType().Name : page.Title) + " ==");
             foreach (var node in _nodes)
             {
                 text.AppendLine(node.Line);
             }
 
-            switch (TopDialog())
+            if (_alerts.FirstOrDefault() is AlertArguments alert)
             {
-                case AlertArguments alert:
-                    text.AppendLine("[alert] " + (string.IsNullOrEmpty(alert.Title) ? "" : alert.Title + ": ") + alert.Message + (alert.Accept == null ? "" : $" [{alert.Accept}]") + $" [{alert.Cancel}]");
-                    break;
-                case ActionSheetArguments sheet:
-                    text.AppendLine($"[sheet] {sheet.Title}:" + string.Concat(SheetButtons(sheet).Select(b => $" [{b}]")));
-                    break;
+                text.AppendLine("[alert] " + (string.IsNullOrEmpty(alert.Title) ? "" : alert.Title + ": ") + alert.Message + (alert.Accept == null ? "" : $" [{alert.Accept}]") + $" [{alert.Cancel}]");
             }
 
             return text.ToString();
@@ -135,43 +124,12 @@ namespace Phone
             SynchronizationContext.SetSynchronizationContext(_context);
         }
 
-        private static void ShowDialog(object args)
+        private static void CloseAlert(string choice)
         {
-            lock (_dialogs)
-            {
-                _dialogs.Add(args);
-            }
-
-            UiQueue.Touch();
+            var alert = _alerts[0];
+            _alerts.RemoveAt(0);
+            alert.SetResult(choice != null && choice == alert.Accept);
         }
-
-        private static object TopDialog()
-        {
-            lock (_dialogs)
-            {
-                return _dialogs.FirstOrDefault();
-            }
-        }
-
-        private static void CloseDialog(object dialog, string choice)
-        {
-            lock (_dialogs)
-            {
-                _dialogs.Remove(dialog);
-            }
-
-            if (dialog is AlertArguments alert)
-            {
-                alert.SetResult(choice != null && choice == alert.Accept);
-            }
-            else if (dialog is ActionSheetArguments sheet)
-            {
-                sheet.SetResult(choice ?? sheet.Cancel);
-            }
-        }
-
-        private static IEnumerable<string> SheetButtons(ActionSheetArguments sheet) =>
-            (sheet.Buttons ?? Enumerable.Empty<string>()).Concat(new[] { sheet.Destruction, sheet.Cancel }).Where(b => b != null);
 
         private static string TabTitle(Page page) =>
             !string.IsNullOrEmpty(page.Title) ? page.Title : (page as NavigationPage)?.RootPage?.Title ?? page.GetType().Name;
@@ -195,15 +153,9 @@ namespace Phone
             return null;
         }
 
-        private static string LabelText(Label label)
-        {
-            var text = label.FormattedText?.ToString() ?? label.Text;
-            return label.TextType == TextType.Html && text != null ? WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", "")).Trim() : text;
-        }
-
         private static string ImageName(Element element)
         {
-            var source = element.GetType().GetProperty("Source")?.GetValue(element);
+            var source = (element as CachedImage)?.Source;
             var path = (source as FileImageSource)?.File ?? (source as UriImageSource)?.Uri?.OriginalString;
             if (path != null)
             {
@@ -217,101 +169,70 @@ namespace Phone
         private string Execute(string line)
         {
             var space = line.IndexOf(' ');
-            var command = (space < 0 ? line : line.Substring(0, space)).ToLowerInvariant();
             var rest = space < 0 ? "" : line.Substring(space + 1);
-            switch (command)
+            var command = (space < 0 ? line : line.Substring(0, space)).ToLowerInvariant();
+            return command switch
             {
-                case "":
-                    return null;
-                case "tap":
-                    return Tap(rest.Trim());
-                case "type":
-                    return Type(rest);
-                case "toggle":
-                    return Toggle(rest.Trim());
-                case "back":
-                    return Back();
-                case "tab":
-                    return Tab(rest.Trim());
-                case "web":
-                    return Web(rest);
-                case "quit":
-                    Environment.Exit(0);
-                    return null;
-                default:
-                    return $"unknown command \"{command}\" (tap, type, toggle, back, tab, web, quit)";
-            }
+                "" => null,
+                "tap" => Tap(rest.Trim()),
+                "type" => Type(rest),
+                "toggle" => Toggle(rest.Trim()),
+                "back" => Back(),
+                "tab" => Tab(rest.Trim()),
+                "web" => Web(rest),
+                _ => $"unknown command \"{command}\" (tap, type, toggle, back, tab, web, quit)",
+            };
         }
+
+        private Node LabelNode(string text) => Match(_nodes.Where(n => n.Element is Label), n => n.Text, text);
+
+        private T After<T>(Node node) => _nodes.Skip(_nodes.IndexOf(node)).Select(n => n.Element).OfType<T>().FirstOrDefault();
 
         private string Tap(string text)
         {
-            if (text.Length == 0)
+            if (_alerts.FirstOrDefault() is AlertArguments alert)
             {
-                return "tap what?";
-            }
-
-            var dialog = TopDialog();
-            if (dialog != null)
-            {
-                var buttons = dialog is AlertArguments alert ? new[] { alert.Accept, alert.Cancel } : SheetButtons((ActionSheetArguments)dialog);
-                var choice = Match(buttons, b => b, text);
+                var choice = Match(new[] { alert.Accept, alert.Cancel }, b => b, text);
                 if (choice == null)
                 {
                     return $"no button \"{text}\" in the alert";
                 }
 
-                CloseDialog(dialog, choice);
+                CloseAlert(choice);
                 return null;
             }
 
-            var node = Match(_nodes.Where(n => n.Element is Button || n.Element is ToolbarItem || n.Element is RadioButton || n.RowTap != null || TapOwner(n.Element) != null), n => n.Text, text);
+            var node = Match(_nodes.Where(n => n.Element is Button || TapOwner(n.Element) != null), n => n.Text, text);
             if (node == null)
             {
                 // A radio without text of its own is named by the label before it.
-                var label = Match(_nodes.Where(n => n.Element is Label), n => n.Text, text);
-                var radio = label == null ? null : _nodes.Skip(_nodes.IndexOf(label)).Select(n => n.Element).OfType<RadioButton>().FirstOrDefault();
+                var label = LabelNode(text);
+                var radio = label == null ? null : After<RadioButton>(label);
                 if (radio == null)
                 {
                     return $"no element \"{text}\"";
                 }
 
                 radio.IsChecked = true;
-                return null;
             }
-
-            var owner = TapOwner(node.Element);
-            switch (node.Element)
+            else if (node.Element is Button button)
             {
-                case Button button:
-                    if (!button.IsEnabled)
-                    {
-                        return $"button \"{button.Text}\" is disabled";
-                    }
+                if (!button.IsEnabled)
+                {
+                    return $"button \"{button.Text}\" is disabled";
+                }
 
-                    Track(button.Command, button.CommandParameter);
-                    button.SendClicked();
-                    break;
-                case ToolbarItem item:
-                    Track(item.Command, item.CommandParameter);
-                    ((IMenuItemController)item).Activate();
-                    break;
-                case RadioButton radio when owner == null:
-                    radio.IsChecked = true;
-                    break;
-                default:
-                    if (owner == null)
-                    {
-                        node.RowTap();
-                        break;
-                    }
-
-                    foreach (var gesture in owner.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
-                    {
-                        Track(gesture.Command, gesture.CommandParameter);
-                        gesture.SendTapped(owner);
-                    }
-
-                    break;
+                Track(button.Command, button.CommandParameter);
+                button.SendClicked();
+            }
+            else
+            {
+                var owner = TapOwner(node.Element);
+                foreach (var gesture in owner.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+                {
+                    Track(gesture.Command, gesture.CommandParameter);
+                    gesture.SendTapped(owner);
+                }
             }
 
             return null;
@@ -335,9 +256,8 @@ namespace Phone
             {
                 value = rest.Length == target.Placeholder.Length ? "" : rest.Substring(target.Placeholder.Length + 1);
             }
-            else if (_nodes.Where(n => n.Element is Label).OrderByDescending(n => n.Text?.Length ?? 0)
-                .FirstOrDefault(n => !string.IsNullOrEmpty(n.Text) && rest.StartsWith(n.Text + " ", IgnoreCase)) is Node label
-                && _nodes.Skip(_nodes.IndexOf(label)).Select(n => n.Element).OfType<InputView>().FirstOrDefault() is InputView named)
+            else if (_nodes.Where(n => n.Element is Label).OrderByDescending(n => n.Text.Length).FirstOrDefault(n => rest.StartsWith(n.Text + " ", IgnoreCase)) is Node label
+                && After<InputView>(label) is InputView named)
             {
                 // An entry without a placeholder is named by the label before it.
                 target = named;
@@ -361,49 +281,37 @@ namespace Phone
 
         private string Toggle(string text)
         {
-            var start = 0;
-            if (text.Length > 0)
+            var label = text.Length == 0 ? _nodes.FirstOrDefault() : LabelNode(text);
+            if (label == null)
             {
-                var label = Match(_nodes.Where(n => n.Element is Label), n => n.Text, text);
-                if (label == null)
-                {
-                    return $"no label \"{text}\"";
-                }
-
-                start = _nodes.IndexOf(label);
+                return $"no label \"{text}\"";
             }
 
-            switch (_nodes.Skip(start).Select(n => n.Element).FirstOrDefault(e => e is Switch || e is CheckBox))
+            var toggle = After<Switch>(label);
+            if (toggle == null)
             {
-                case Switch toggle:
-                    toggle.IsToggled = !toggle.IsToggled;
-                    return null;
-                case CheckBox check:
-                    check.IsChecked = !check.IsChecked;
-                    return null;
-                default:
-                    return "no switch";
+                return "no switch";
             }
+
+            toggle.IsToggled = !toggle.IsToggled;
+            return null;
         }
 
         private string Back()
         {
-            var dialog = TopDialog();
-            if (dialog != null)
-            {
-                CloseDialog(dialog, null);
-                return null;
-            }
-
             var main = Application.Current?.MainPage;
             var modal = main?.Navigation.ModalStack.LastOrDefault();
-            if (modal != null && !modal.SendBackButtonPressed())
+            if (_alerts.Count > 0)
             {
-                main.Navigation.PopModalAsync();
+                CloseAlert(null);
             }
             else if (modal == null)
             {
                 main?.SendBackButtonPressed();
+            }
+            else if (!modal.SendBackButtonPressed())
+            {
+                main.Navigation.PopModalAsync();
             }
 
             return null;
@@ -423,8 +331,7 @@ namespace Phone
 
         private string Web(string message)
         {
-            var web = _webViews.FirstOrDefault(w => w.GetType().GetProperty("React")?.PropertyType == typeof(Action<string>) && w.GetType().GetProperty("React").CanWrite);
-            var react = (Action<string>)web?.GetType().GetProperty("React").GetValue(web);
+            var react = _nodes.Select(n => n.Element).OfType<HybridWebView>().Select(w => w.React).FirstOrDefault(r => r != null);
             if (react == null)
             {
                 return "no web view listening";
@@ -451,7 +358,7 @@ namespace Phone
                     continue;
                 }
 
-                var waiting = TopDialog() == null && (_busy || UiQueue.TimerDueWithin(1000) || _invoked.Any(c => !c.Command.CanExecute(c.Parameter)));
+                var waiting = _alerts.Count == 0 && (_busy || _invoked.Any(c => !c.Command.CanExecute(c.Parameter)));
                 if (!waiting && HttpWatch.InFlight == 0 && Volatile.Read(ref _pendingLoads) == 0 && UiQueue.Now - UiQueue.LastActivity >= 150)
                 {
                     return true;
@@ -468,8 +375,8 @@ namespace Phone
 
         private bool ShowPages()
         {
-            var gone = _shown.Where(p => !_chain.Contains(p)).Reverse().ToList();
-            var come = _chain.Where(p => !_shown.Contains(p)).ToList();
+            var gone = _shown.Except(_chain).Reverse().ToList();
+            var come = _chain.Except(_shown).ToList();
             _shown = _chain;
             foreach (var page in gone)
             {
@@ -491,7 +398,7 @@ namespace Phone
         private bool LoadWebViews()
         {
             var started = false;
-            foreach (var web in _webViews)
+            foreach (var web in _nodes.Select(n => n.Element).OfType<WebView>())
             {
                 var url = (web.Source as UrlWebViewSource)?.Url;
                 if (url == null || (_loaded.TryGetValue(web, out var loaded) && loaded == web.Source))
@@ -506,7 +413,6 @@ namespace Phone
                         Console.WriteLine("[web-in] " + script);
                         return Task.FromResult("true");
                     };
-                    ((IWebViewController)web).ReloadRequested += (sender, args) => _loaded[web] = null;
                 }
 
                 _loaded[web] = web.Source;
@@ -551,47 +457,26 @@ namespace Phone
         private void Scan()
         {
             _nodes.Clear();
-            _webViews.Clear();
             _chain = new List<Page>();
             _tabs = null;
-            _page = null;
             _star = null;
             _busy = false;
             var main = Application.Current?.MainPage;
-            for (var page = main?.Navigation.ModalStack.LastOrDefault() ?? main; page != null;)
+            for (var page = main?.Navigation.ModalStack.LastOrDefault() ?? main; page != null; page = (page as NavigationPage)?.CurrentPage ?? (page as TabbedPage)?.CurrentPage)
             {
                 _chain.Add(page);
-                _page = page;
-                if (page is TabbedPage tabs)
-                {
-                    _tabs ??= tabs;
-                }
-
-                page = (page as NavigationPage)?.CurrentPage ?? (page as TabbedPage)?.CurrentPage ?? (page as FlyoutPage)?.Detail;
+                _tabs ??= page as TabbedPage;
             }
 
-            if (_page == null)
+            if (_chain.Count > 0)
             {
-                return;
+                Walk(_chain.Last());
             }
-
-            foreach (var item in _page.ToolbarItems)
-            {
-                Add(item, $"[toolbar {item.Text}]", item.Text, null);
-            }
-
-            if (_page.IsBusy)
-            {
-                Add(_page, "[busy]", null, null);
-                _busy = true;
-            }
-
-            Walk(_page, null);
         }
 
-        private void Walk(Element element, Action rowTap)
+        private void Walk(Element element)
         {
-            if (element is VisualElement visual && !visual.IsVisible)
+            if (element is VisualElement { IsVisible: false })
             {
                 return;
             }
@@ -601,54 +486,40 @@ namespace Phone
             switch (element)
             {
                 case Label label:
-                    var text = LabelText(label);
+                    var text = label.TextType == TextType.Html && label.Text != null ? WebUtility.HtmlDecode(Regex.Replace(label.Text, "<[^>]*>", "")).Trim() : label.Text;
                     if (!string.IsNullOrEmpty(text))
                     {
-                        Add(label, text, text, rowTap);
+                        Add(label, text, text);
                     }
 
                     break;
                 case InputView input:
                     var value = input is Entry { IsPassword: true } ? new string('•', input.Text?.Length ?? 0) : input.Text;
-                    Add(input, $"[entry \"{input.Placeholder}\"] {value}", null, rowTap);
+                    Add(input, $"[entry \"{input.Placeholder}\"] {value}");
                     break;
                 case Button button:
-                    Add(button, $"[button {button.Text}]" + (button.IsEnabled ? "" : " (disabled)"), button.Text, rowTap);
+                    Add(button, $"[button {button.Text}]" + (button.IsEnabled ? "" : " (disabled)"), button.Text);
                     break;
                 case Switch toggle:
-                    Add(toggle, toggle.IsToggled ? "[switch on]" : "[switch off]", null, rowTap);
-                    break;
-                case CheckBox check:
-                    Add(check, check.IsChecked ? "[check x]" : "[check  ]", null, rowTap);
+                    Add(toggle, toggle.IsToggled ? "[switch on]" : "[switch off]");
                     break;
                 case RadioButton radio:
-                    var content = radio.ContentAsString() ?? "";
-                    Add(radio, (radio.IsChecked ? "(•) " : "( ) ") + content, content, rowTap);
+                    Add(radio, radio.IsChecked ? "(•)" : "( )");
                     return;
                 case ActivityIndicator indicator when indicator.IsRunning:
-                    Add(indicator, "[busy]", null, rowTap);
+                    Add(indicator, "[busy]");
                     _busy = true;
                     break;
                 case DatePicker date:
-                    Add(date, $"[date {date.Date:yyyy-MM-dd}]", null, rowTap);
+                    Add(date, $"[date {date.Date:yyyy-MM-dd}]");
                     break;
                 case WebView web:
-                    Add(web, $"[web {(web.Source as UrlWebViewSource)?.Url}]", null, rowTap);
-                    _webViews.Add(web);
+                    Add(web, $"[web {(web.Source as UrlWebViewSource)?.Url}]");
                     break;
                 case ListView list:
-                    for (var i = 0; i < list.TemplatedItems.Count; i++)
+                    foreach (var cell in list.TemplatedItems.OfType<ViewCell>())
                     {
-                        var (index, cell) = (i, list.TemplatedItems[i]);
-                        Action tap = () => list.NotifyRowTapped(index, cell);
-                        if (cell is ViewCell viewCell)
-                        {
-                            Walk(viewCell.View, tap);
-                        }
-                        else if (cell is TextCell textCell)
-                        {
-                            Add(textCell, textCell.Text, textCell.Text, tap);
-                        }
+                        Walk(cell.View);
                     }
 
                     return;
@@ -662,17 +533,17 @@ namespace Phone
 
             foreach (var child in children.ToList())
             {
-                Walk(child, rowTap);
+                Walk(child);
             }
 
             if (owner != null && _star == owner)
             {
                 var name = ImageName(owner) ?? owner.GetType().Name;
-                Add(owner, $"[image {name}]", name, rowTap);
+                Add(owner, $"[image {name}]", name);
             }
         }
 
-        private void Add(Element element, string line, string text, Action rowTap)
+        private void Add(Element element, string line, string text = null)
         {
             if (_star != null)
             {
@@ -680,18 +551,9 @@ namespace Phone
                 _star = null;
             }
 
-            _nodes.Add(new Node { Element = element, Line = line, Text = text, RowTap = rowTap });
+            _nodes.Add(new Node(element, line, text));
         }
 
-        private sealed class Node
-        {
-            public Element Element { get; set; }
-
-            public string Line { get; set; }
-
-            public string Text { get; set; }
-
-            public Action RowTap { get; set; }
-        }
+        private sealed record Node(Element Element, string Line, string Text);
     }
 }

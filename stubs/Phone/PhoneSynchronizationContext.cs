@@ -7,29 +7,6 @@ namespace Phone
     {
         public override void Post(SendOrPostCallback d, object state) => UiQueue.Post(() => d(state));
 
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (Thread.CurrentThread == UiQueue.Thread)
-            {
-                d(state);
-                return;
-            }
-
-            using var done = new ManualResetEventSlim();
-            UiQueue.Post(() =>
-            {
-                try
-                {
-                    d(state);
-                }
-                finally
-                {
-                    done.Set();
-                }
-            });
-            done.Wait();
-        }
-
         public override SynchronizationContext CreateCopy() => this;
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the phone: the UI thread's queue of work and timers.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
 
 namespace Phone
@@ -10,7 +9,6 @@ namespace Phone
     {
         private static readonly object _gate = new object();
         private static readonly Queue<Action> _work = new Queue<Action>();
-        private static readonly List<(long Due, TimeSpan Interval, Func<bool> Callback)> _timers = new List<(long, TimeSpan, Func<bool>)>();
 
         public static Thread Thread { get; set; }
 
@@ -23,17 +21,9 @@ namespace Phone
             lock (_gate)
             {
                 _work.Enqueue(action);
-                Touch();
             }
-        }
 
-        public static void AddTimer(TimeSpan interval, Func<bool> callback)
-        {
-            lock (_gate)
-            {
-                _timers.Add((Now + (long)interval.TotalMilliseconds, interval, callback));
-                Touch();
-            }
+            Touch();
         }
 
         public static void Touch()
@@ -45,49 +35,17 @@ namespace Phone
             }
         }
 
-        public static bool TimerDueWithin(long milliseconds)
-        {
-            lock (_gate)
-            {
-                return _timers.Any(t => t.Due <= Now + milliseconds);
-            }
-        }
-
         public static bool RunOne()
         {
-            Action action = null;
+            Action action;
             lock (_gate)
             {
-                if (_work.Count > 0)
+                if (!_work.TryDequeue(out action))
                 {
-                    action = _work.Dequeue();
-                }
-                else
-                {
-                    var index = _timers.FindIndex(t => t.Due <= Now);
-                    if (index >= 0)
-                    {
-                        var timer = _timers[index];
-                        _timers.RemoveAt(index);
-                        action = () =>
-                        {
-                            if (timer.Callback())
-                            {
-                                AddTimer(timer.Interval, timer.Callback);
-                            }
-                        };
-                    }
+                    return false;
                 }
 
-                if (action != null)
-                {
-                    LastActivity = Now;
-                }
-            }
-
-            if (action == null)
-            {
-                return false;
+                LastActivity = Now;
             }
 
             try
@@ -108,8 +66,7 @@ namespace Phone
             {
                 if (_work.Count == 0)
                 {
-                    var next = _timers.Count == 0 ? long.MaxValue : _timers.Min(t => t.Due) - Now;
-                    Monitor.Wait(_gate, (int)Math.Max(1, Math.Min(milliseconds, next)));
+                    Monitor.Wait(_gate, milliseconds);
                 }
             }
         }
