@@ -29,7 +29,6 @@ namespace Covi.Features.Main
             AddTab<DeveloperToolsPage>();
 #endif
             CurrentPageChanged += (sender, args) => OnTabShown();
-            OnTabShown();
         }
 
         private void AddTab<TPage>() where TPage : Page
