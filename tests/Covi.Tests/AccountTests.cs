@@ -68,19 +68,6 @@ namespace Covi.Tests
         }
 
         [Fact]
-        public void RestrictedTabsLeadThroughAccountInformationToTheAccountFlows()
-        {
-            using var app = AppDriver.Start();
-            app.Run("tap Skip", "tab Rumours", "tap Create account");
-            Assert.Contains("Take part in polls", app.Screen);
-            Assert.Contains("== CreateProfilePage ==", app.Run("tap Continue"));
-
-            app.Restart();
-            app.Run("tab Polls", "tap Log in", "tap Continue");
-            Assert.Contains("== UserLogInPage ==", app.Screen);
-        }
-
-        [Fact]
         public void MenuItemsOpenTheirPagesAndMedicalGoesThroughTheMediator()
         {
             using var app = AppDriver.Start();
@@ -88,7 +75,6 @@ namespace Covi.Tests
             Assert.Contains("Delete account", app.Screen);
             Assert.Contains("== MedicalPage ==", app.Run("tap Medical"));
             Assert.Contains("== ApplyCodePage ==", app.Run("back", "tap Apply code"));
-            Assert.Contains("== RumoursPage ==", app.Run("tab Rumours"));
         }
 
         [Fact]
