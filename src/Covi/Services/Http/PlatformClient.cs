@@ -66,7 +66,7 @@ namespace Covi.Services.Http
 
             var error = string.IsNullOrEmpty(content) ? new ErrorResponse() : JsonSerializer.Deserialize<ErrorResponse>(content, JsonOptions);
             var page = response.StatusCode == HttpStatusCode.Unauthorized ? nameof(ExpiredTokenPage)
-                : response.StatusCode == (HttpStatusCode)426 ? nameof(ForceUpdatePage)
+                : response.StatusCode == HttpStatusCode.UpgradeRequired ? nameof(ForceUpdatePage)
                 : response.StatusCode == HttpStatusCode.ServiceUnavailable ? nameof(MaintenancePage)
                 : null;
             if (page == null)
