@@ -10,8 +10,7 @@ namespace Covi.Features.Filters.Dialogs
 
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
-            var isMultiSelect = item?.GetType().GetProperty("IsMultiSelect")?.GetValue(item) as bool?;
-            return isMultiSelect == true ? MultiSelectTemplate : SingleSelectTemplate;
+            return item is FilterOptionViewModel option && option.IsMultiSelect ? MultiSelectTemplate : SingleSelectTemplate;
         }
     }
 }
